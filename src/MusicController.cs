@@ -1,0 +1,94 @@
+using UnityEngine;
+
+public class MusicController : MonoBehaviour
+{
+    /// <summary>
+    /// Holds 1 to 4 and picks which crossfade a LevelToGo trigger runs; Start sets it to 1 and
+    /// nothing shown here changes it.
+    /// </summary>
+    public int actualLevel;
+    public float fadeTime;
+    public AudioSource level1, level2, level3, level4;
+    
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        actualLevel = 1;
+    }
+
+
+    /// <summary>
+    /// Each LevelToGoN tag crossfades toward track N only when actualLevel is a neighbouring level,
+    /// so a trigger for the current level does nothing.
+    /// </summary>
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("LevelToGo1"))
+        {
+            if (actualLevel == 2)
+            {
+                CrossFadeMusic(level1, level2);
+            }
+        }
+
+        if (other.CompareTag("LevelToGo2"))
+        {
+            if (actualLevel == 1)
+            {
+                CrossFadeMusic(level2, level1);
+            }
+
+            else if (actualLevel == 3)
+            {
+                CrossFadeMusic(level2, level3);
+            }
+        }
+
+        if (other.CompareTag("LevelToGo3"))
+        {
+            if (actualLevel == 2)
+            {
+                CrossFadeMusic(level3, level2);
+            }
+
+            else if (actualLevel == 4)
+            {
+                CrossFadeMusic(level3, level4);
+            }
+        }
+
+        if (other.CompareTag("LevelToGo4"))
+        {
+            if (actualLevel == 3)
+            {
+                CrossFadeMusic(level4, level3);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The first argument fades in and the second fades out. Each loop pass removes InitialVolume *
+    /// deltaTime / fadeTime, so with deltaTime 0.02 and fadeTime 1 the volume drops in 50 steps.
+    /// </summary>
+    private void CrossFadeMusic(AudioSource MusicFadeIn, AudioSource MusicFadeOut)
+    {
+        float InitialVolume = MusicFadeOut.volume;
+        
+        while (MusicFadeOut.volume > 0.0f)
+        {
+            MusicFadeOut.volume = MusicFadeOut.volume - InitialVolume * Time.deltaTime / fadeTime;
+        }
+
+        // The source starts at volume 0, so it rises from silence up to 1.
+        MusicFadeIn.Play();
+        MusicFadeIn.volume = 0f;
+
+        while (MusicFadeIn.volume < 1.0f)
+        {
+            MusicFadeIn.volume = MusicFadeIn.volume + Time.deltaTime / fadeTime;
+        }
+
+        MusicFadeOut.Stop();
+    }
+}
