@@ -4,7 +4,7 @@ public class MusicController : MonoBehaviour
 {
     /// <summary>
     /// Holds 1 to 4 and picks which crossfade a LevelToGo trigger runs; Start sets it to 1 and
-    /// nothing shown here changes it.
+    /// each crossfade toward track N sets it to N.
     /// </summary>
     public int actualLevel;
     public float fadeTime;
@@ -29,6 +29,7 @@ public class MusicController : MonoBehaviour
             if (actualLevel == 2)
             {
                 CrossFadeMusic(level1, level2);
+                actualLevel = 1;
             }
         }
 
@@ -37,11 +38,13 @@ public class MusicController : MonoBehaviour
             if (actualLevel == 1)
             {
                 CrossFadeMusic(level2, level1);
+                actualLevel = 2;
             }
 
             else if (actualLevel == 3)
             {
                 CrossFadeMusic(level2, level3);
+                actualLevel = 2;
             }
         }
 
@@ -50,11 +53,13 @@ public class MusicController : MonoBehaviour
             if (actualLevel == 2)
             {
                 CrossFadeMusic(level3, level2);
+                actualLevel = 3;
             }
 
             else if (actualLevel == 4)
             {
                 CrossFadeMusic(level3, level4);
+                actualLevel = 3;
             }
         }
 
@@ -63,6 +68,7 @@ public class MusicController : MonoBehaviour
             if (actualLevel == 3)
             {
                 CrossFadeMusic(level4, level3);
+                actualLevel = 4;
             }
         }
     }

@@ -79,7 +79,8 @@ public class PauseMenu : MonoBehaviour
 
     public void BackToMain()
     {
-        // Loads build index 0. timeScale is not reset here.
+        // Loads build index 0 and restarts time, as ResumeGame does, since timeScale survives the load.
+        Time.timeScale = 1;
         SceneManager.LoadScene(0);
     }
 }
