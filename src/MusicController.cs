@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class MusicController : MonoBehaviour
@@ -9,6 +10,7 @@ public class MusicController : MonoBehaviour
     public int actualLevel;
     public float fadeTime;
     public AudioSource level1, level2, level3, level4;
+    private bool isFading;
     
 
     // Start is called before the first frame update
@@ -28,7 +30,7 @@ public class MusicController : MonoBehaviour
         {
             if (actualLevel == 2)
             {
-                CrossFadeMusic(level1, level2);
+                StartCoroutine(CrossFadeMusic(level1, level2));
                 actualLevel = 1;
             }
         }
@@ -37,13 +39,13 @@ public class MusicController : MonoBehaviour
         {
             if (actualLevel == 1)
             {
-                CrossFadeMusic(level2, level1);
+                StartCoroutine(CrossFadeMusic(level2, level1));
                 actualLevel = 2;
             }
 
             else if (actualLevel == 3)
             {
-                CrossFadeMusic(level2, level3);
+                StartCoroutine(CrossFadeMusic(level2, level3));
                 actualLevel = 2;
             }
         }
@@ -52,13 +54,13 @@ public class MusicController : MonoBehaviour
         {
             if (actualLevel == 2)
             {
-                CrossFadeMusic(level3, level2);
+                StartCoroutine(CrossFadeMusic(level3, level2));
                 actualLevel = 3;
             }
 
             else if (actualLevel == 4)
             {
-                CrossFadeMusic(level3, level4);
+                StartCoroutine(CrossFadeMusic(level3, level4));
                 actualLevel = 3;
             }
         }
@@ -67,23 +69,30 @@ public class MusicController : MonoBehaviour
         {
             if (actualLevel == 3)
             {
-                CrossFadeMusic(level4, level3);
+                StartCoroutine(CrossFadeMusic(level4, level3));
                 actualLevel = 4;
             }
         }
     }
 
     /// <summary>
-    /// The first argument fades in and the second fades out. Each loop pass removes InitialVolume *
-    /// deltaTime / fadeTime, so with deltaTime 0.02 and fadeTime 1 the volume drops in 50 steps.
+    /// The first argument fades in and the second fades out, one loop pass a frame. Each pass removes
+    /// InitialVolume * deltaTime / fadeTime, so with deltaTime 0.02 and fadeTime 1 the volume drops in
+    /// 50 frames. A crossfade started while another runs waits for it to end.
     /// </summary>
-    private void CrossFadeMusic(AudioSource MusicFadeIn, AudioSource MusicFadeOut)
+    private IEnumerator CrossFadeMusic(AudioSource MusicFadeIn, AudioSource MusicFadeOut)
     {
+        while (isFading)
+        {
+            yield return null;
+        }
+        isFading = true;
         float InitialVolume = MusicFadeOut.volume;
         
         while (MusicFadeOut.volume > 0.0f)
         {
             MusicFadeOut.volume = MusicFadeOut.volume - InitialVolume * Time.deltaTime / fadeTime;
+            yield return null;
         }
 
         // The source starts at volume 0, so it rises from silence up to 1.
@@ -93,8 +102,10 @@ public class MusicController : MonoBehaviour
         while (MusicFadeIn.volume < 1.0f)
         {
             MusicFadeIn.volume = MusicFadeIn.volume + Time.deltaTime / fadeTime;
+            yield return null;
         }
 
         MusicFadeOut.Stop();
+        isFading = false;
     }
 }

@@ -19,6 +19,6 @@ public class PlayerFollow : MonoBehaviour
         Vector3 newPos = playerTransform.position + cameraOffset;
         // Each frame moves the camera this fraction of the remaining distance. At 0.5 the gap
         // halves every frame.
-        transform.position = Vector3.Slerp(transform.position, newPos, smoothFactor);
+        transform.position = Vector3.Lerp(transform.position, newPos, smoothFactor);
     }
 }

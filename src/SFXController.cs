@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class SFXController : MonoBehaviour
@@ -8,6 +9,7 @@ public class SFXController : MonoBehaviour
     public AudioClip PushPullEnd;
     public AudioClip PushPullStart;
     public AudioSource AmbientNormal, AmbientSpectral, footstepAS, pickUpAS, pushPullAS, spectralPickUpAS;
+    private bool isFading;
 
     // Start is called before the first frame update
     void Start()
@@ -45,10 +47,16 @@ public class SFXController : MonoBehaviour
     }
 
     /// <summary>
-    /// Switches to whichever ambient track is not playing. If neither is playing, nothing happens.
+    /// Switches to whichever ambient track is not playing, one loop pass a frame. If neither is playing,
+    /// nothing happens. A change started while another runs waits for it to end.
     /// </summary>
-    public void ChangeAmbient(float FadeTime)
+    public IEnumerator ChangeAmbient(float FadeTime)
     {
+        while (isFading)
+        {
+            yield return null;
+        }
+        isFading = true;
         if (AmbientNormal.isPlaying)
         {
             float InitialVolume = AmbientNormal.volume;
@@ -56,8 +64,9 @@ public class SFXController : MonoBehaviour
             while (AmbientNormal.volume > 0.0f)
             {
                 // Each pass removes the same fraction of the starting volume, so the loop ends
-                // after about FadeTime / deltaTime passes.
+                // after about FadeTime / deltaTime frames.
                 AmbientNormal.volume = AmbientNormal.volume - InitialVolume * Time.deltaTime / FadeTime;
+                yield return null;
             }
 
             AmbientSpectral.Play();
@@ -67,6 +76,7 @@ public class SFXController : MonoBehaviour
             while (AmbientSpectral.volume < 1.0f)
             {
                 AmbientSpectral.volume = AmbientSpectral.volume + Time.deltaTime / FadeTime;
+                yield return null;
             }
 
             AmbientNormal.Stop();
@@ -79,6 +89,7 @@ public class SFXController : MonoBehaviour
             while (AmbientSpectral.volume > 0.0f)
             {
                 AmbientSpectral.volume = AmbientSpectral.volume - InitialVolume * Time.deltaTime / FadeTime;
+                yield return null;
             }
 
             AmbientNormal.Play();
@@ -87,10 +98,11 @@ public class SFXController : MonoBehaviour
             while (AmbientNormal.volume < 1.0f)
             {
                 AmbientNormal.volume = AmbientNormal.volume + Time.deltaTime / FadeTime;
+                yield return null;
             }
 
             AmbientSpectral.Stop();
         }
-        
+        isFading = false;
     }
 }

@@ -22,13 +22,13 @@ public class TpDimension : MonoBehaviour
                 DimCheck = 1;
                 // Moves the player 100 units along -X, where ListaPos sends the pink boxes.
                 transform.position = transform.position + new Vector3(-100, 0, 0);
-                sfxController.ChangeAmbient(fadeTime);
+                StartCoroutine(sfxController.ChangeAmbient(fadeTime));
             }
             else if (Input.GetKeyDown("q") && DimCheck == 1)
             {
                 DimCheck = 0;
                 transform.position = transform.position + new Vector3(100, 0, 0);
-                sfxController.ChangeAmbient(fadeTime);
+                StartCoroutine(sfxController.ChangeAmbient(fadeTime));
             }
         }
     }

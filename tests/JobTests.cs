@@ -58,7 +58,7 @@ public class JobTests
     [Fact]
     public void J2_EachSliderSetsItsMixerParameterInDecibels()
     {
-        foreach (var (value, decibels) in new[] { ("1", "0"), ("0.5", "-24.08"), ("0.1", "-80") })
+        foreach (var (value, decibels) in new[] { ("1", "0"), ("0", "-80"), ("0.5", "-24.08"), ("0.1", "-80") })
             foreach (var slider in new[] { "Music", "Ambient", "PickUp", "PushPull", "SoulPickUp", "Stepfoots" })
                 Assert.Contains($"{slider}Vol {decibels}\n", Run($"click Menu Change{slider}Volume {value}"));
         EnterLevel();
@@ -143,18 +143,28 @@ public class JobTests
     public void J7_TheAmuletCrossesToTheSpectralDimensionAndBack()
     {
         EnterLevel();
+        var normal = Get<AudioSource>("AmbientNormal");
+        var spectral = Get<AudioSource>("AmbientSpectral");
         Run("keys Q");
         Assert.Equal(1, Get<TpDimension>("Kaori").DimCheck);
         Assert.Equal("(-100.00, 0.00, 0.00)", At("Kaori"));
         Assert.Equal("(-96.00, 0.50, 4.00)", At("PinkBox1"));
-        Assert.True(Get<AudioSource>("AmbientSpectral").isPlaying);
-        Assert.False(Get<AudioSource>("AmbientNormal").isPlaying);
-        Run("keys", "keys Q");
+        Run("keys Escape", "frames 5");
+        Assert.Equal(0.98f, normal.volume, 3);
+        Assert.False(spectral.isPlaying);
+        Run("keys Escape", "frames 110");
+        Assert.True(spectral.isPlaying);
+        Assert.Equal(1, spectral.volume);
+        Assert.False(normal.isPlaying);
+        Run("keys Q", "keys", "keys Q", "frames 220");
+        Assert.True(spectral.isPlaying);
+        Assert.False(normal.isPlaying);
+        Run("keys", "keys Q", "frames 110");
         Assert.Equal(0, Get<TpDimension>("Kaori").DimCheck);
         Assert.Equal("(0.00, 0.00, 0.00)", At("Kaori"));
         Assert.Equal("(4.00, 0.50, 4.00)", At("PinkBox1"));
-        Assert.True(Get<AudioSource>("AmbientNormal").isPlaying);
-        Assert.Equal(1, Get<AudioSource>("AmbientNormal").volume);
+        Assert.True(normal.isPlaying);
+        Assert.Equal(1, normal.volume);
         Run("touch Kaori Hor", "keys E", "keys Q");
         Assert.Equal(0, Get<TpDimension>("Kaori").DimCheck);
         Assert.Equal("(0.00, 0.00, 0.00)", At("Kaori"));
@@ -253,12 +263,17 @@ public class JobTests
         int before = 1;
         foreach (var level in new[] { 2, 3, 4, 3, 2, 1 })
         {
-            Run($"touch Kaori LevelToGo{level}", $"leave Kaori LevelToGo{level}");
+            Run($"touch Kaori LevelToGo{level}", $"leave Kaori LevelToGo{level}", "keys");
+            Assert.True(Get<AudioSource>($"level{before}").isPlaying);
+            Run("frames 110");
             for (int i = 1; i <= 4; i++) Assert.Equal(i == level, Get<AudioSource>($"level{i}").isPlaying);
             Assert.Equal(1, Get<AudioSource>($"level{level}").volume);
             Assert.Equal(0, Get<AudioSource>($"level{before}").volume);
             before = level;
         }
+        Run("touch Kaori LevelToGo2", "touch Kaori LevelToGo1", "frames 220");
+        for (int i = 1; i <= 4; i++) Assert.Equal(i == 1, Get<AudioSource>($"level{i}").isPlaying);
+        Assert.Equal(1, Get<AudioSource>("level1").volume);
     }
 
     [Fact]

@@ -18,16 +18,8 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
-        /// <summary>Turns the direction spherically and changes the length linearly; t is clamped to 0..1.</summary>
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Math.Clamp(t, 0f, 1f);
-            float la = a.magnitude, lb = b.magnitude;
-            float angle = la * lb < 1e-5f ? 0 : MathF.Acos(Math.Clamp((a.x * b.x + a.y * b.y + a.z * b.z) / (la * lb), -1f, 1f));
-            if (MathF.Sin(angle) < 1e-5f) return a + (b - a) * t;
-            var direction = (a / la * MathF.Sin((1 - t) * angle) + b / lb * MathF.Sin(t * angle)) / MathF.Sin(angle);
-            return direction * (la + (lb - la) * t);
-        }
+        /// <summary>Moves from a toward b by the fraction t, clamped to 0..1.</summary>
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
 
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
     }
@@ -57,6 +49,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Log10(float f) => MathF.Log10(f);
+        public static float Max(float a, float b) => MathF.Max(a, b);
     }
 
     public static class Random

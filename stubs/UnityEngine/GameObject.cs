@@ -1,4 +1,5 @@
 // A stand-in for the Unity engine: objects, components, scripts and the frame loop that calls them.
+using System.Collections;
 using System.Reflection;
 
 namespace UnityEngine
@@ -57,6 +58,13 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+        internal readonly List<IEnumerator> coroutines = new List<IEnumerator>();
+
+        /// <summary>Runs the routine up to its first yield; the frame loop resumes it once a frame after Update.</summary>
+        public void StartCoroutine(IEnumerator routine)
+        {
+            if (routine.MoveNext()) coroutines.Add(routine);
+        }
 
         internal void Call(string methodName, object value = null)
         {
@@ -83,7 +91,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Drives the loaded scene as the engine does: Awake when it is built, Start before the first
-    /// Update, then Update, FixedUpdate, the physics step with the trigger stays, and LateUpdate.
+    /// Update, then Update, the coroutines, FixedUpdate, the physics step with the trigger stays, and LateUpdate.
     /// </summary>
     public static class PlayerLoop
     {
@@ -102,7 +110,12 @@ namespace UnityEngine
             {
                 if (!script.started) { script.started = true; script.Call("Start"); }
             }
+            var waiting = GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.GetComponents<MonoBehaviour>())
+                .SelectMany(script => script.coroutines.Select(routine => (script, routine))).ToArray();
             Send("Update");
+            // Those started in this Update first resume in the next frame, as in the engine.
+            foreach (var (script, routine) in waiting)
+                if (!routine.MoveNext()) script.coroutines.Remove(routine);
             if (Time.timeScale > 0)
             {
                 Send("FixedUpdate");
