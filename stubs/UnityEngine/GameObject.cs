@@ -91,7 +91,8 @@ namespace UnityEngine
 
     /// <summary>
     /// Drives the loaded scene as the engine does: Awake when it is built, Start before the first
-    /// Update, then Update, the coroutines, FixedUpdate, the physics step with the trigger stays, and LateUpdate.
+    /// Update, then Update, the coroutines, FixedUpdate, the physics step with the trigger stays, and
+    /// LateUpdate.
     /// </summary>
     public static class PlayerLoop
     {
@@ -103,15 +104,17 @@ namespace UnityEngine
                 if (g.activeSelf) g.SendMessage(message, value);
         }
 
+        static IEnumerable<MonoBehaviour> ActiveScripts() =>
+            GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.GetComponents<MonoBehaviour>());
+
         public static void Frame(params KeyCode[] keys)
         {
             Input.Hold(keys);
-            foreach (var script in GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.GetComponents<MonoBehaviour>()))
+            foreach (var script in ActiveScripts())
             {
                 if (!script.started) { script.started = true; script.Call("Start"); }
             }
-            var waiting = GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.GetComponents<MonoBehaviour>())
-                .SelectMany(script => script.coroutines.Select(routine => (script, routine))).ToArray();
+            var waiting = ActiveScripts().SelectMany(script => script.coroutines.Select(routine => (script, routine))).ToArray();
             Send("Update");
             // Those started in this Update first resume in the next frame, as in the engine.
             foreach (var (script, routine) in waiting)
