@@ -10,7 +10,7 @@ public class MovV2 : MonoBehaviour
     public Animator playerAnim;
     Vector3 moveInput;
     Vector3 moveVelocity;
-    int temp = 0;
+    int pushing = 0;
     public PickUp pick;
     public SFXController sfxController;
     public float stepCount;
@@ -49,16 +49,16 @@ public class MovV2 : MonoBehaviour
         }
 
         // E toggles only the push animation. PickUp handles attaching separately on the same key.
-        if (Input.GetKeyDown(KeyCode.E) && temp == 0)
+        if (Input.GetKeyDown(KeyCode.E) && pushing == 0)
         {
-            temp = 1;
+            pushing = 1;
             playerAnim.SetBool("isPushing", true);
         }
         else
         {
-            if (Input.GetKeyDown(KeyCode.E) && temp == 1)
+            if (Input.GetKeyDown(KeyCode.E) && pushing == 1)
             {
-                temp = 0;
+                pushing = 0;
                 playerAnim.SetBool("isPushing", false);             
             }
         }
