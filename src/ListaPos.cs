@@ -28,10 +28,9 @@ public class ListaPos : MonoBehaviour
                 DimCheck = 1;
                 foreach (GameObject Caja in CajasR)
                 {
-                    Vector3 temp = Caja.transform.position;
                     // Moves the pink boxes 100 units along -X. The opposite toggle adds 100 back,
                     // so an even number of presses restores them.
-                    Caja.transform.position = temp + new Vector3(-100, 0, 0);
+                    Caja.transform.position = Caja.transform.position + new Vector3(-100, 0, 0);
                 }
             }
             else if (Input.GetKeyDown("q") && DimCheck == 1)
@@ -39,8 +38,7 @@ public class ListaPos : MonoBehaviour
                 DimCheck = 0;
                 foreach (GameObject Caja in CajasR)
                 {
-                    Vector3 temp = Caja.transform.position;
-                    Caja.transform.position = temp + new Vector3(100, 0, 0);
+                    Caja.transform.position = Caja.transform.position + new Vector3(100, 0, 0);
                 }
             }
         }
