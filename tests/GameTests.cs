@@ -5,10 +5,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of shared/jobs.md, played through the example host as a player would, then the rules they rest on.</summary>
-public class JobTests
+/// <summary>Plays the game through the example host as a player would, then checks the rules that play rests on.</summary>
+public class GameTests
 {
-    public JobTests() => Game.Start();
+    public GameTests() => Game.Start();
 
     /// <summary>Runs the commands and returns what the host printed.</summary>
     static string Run(params string[] commands)
@@ -45,7 +45,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J1_MainMenuShowsOnePanelAtATimePlaysAndQuits()
+    public void MainMenuShowsOnePanelAtATimePlaysAndQuits()
     {
         Panels("Menu", new[] { "GoToMainMenu", "GoToOptionsMenu", "GoToVolumeMenu", "GoToCreditsMenu" }, new[] { "MainPanel", "OptionsPanel", "VolumePanel", "CreditsPanel" });
         Run("click Menu PlayGame");
@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_EachSliderSetsItsMixerParameterInDecibels()
+    public void EachSliderSetsItsMixerParameterInDecibels()
     {
         foreach (var (value, decibels) in new[] { ("1", "0"), ("0", "-80"), ("0.5", "-24.08"), ("0.1", "-80") })
             foreach (var slider in new[] { "Music", "Ambient", "PickUp", "PushPull", "SoulPickUp", "Stepfoots" })
@@ -66,7 +66,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_PauseStopsTimeSwapsPanelsAndGoesBackToTheMainMenu()
+    public void PauseStopsTimeSwapsPanelsAndGoesBackToTheMainMenu()
     {
         EnterLevel();
         float keyYaw = Yaw("Key1");
@@ -88,7 +88,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_KaoriWalksUnnormalisedTurnsStepsAndTogglesPushing()
+    public void KaoriWalksUnnormalisedTurnsStepsAndTogglesPushing()
     {
         EnterLevel();
         var steps = Run("frames 60 W").Split("sound footstep").Length - 1;
@@ -106,7 +106,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_ThePhantomWalksNormalisedTurnsAndPushesWhileEIsHeld()
+    public void ThePhantomWalksNormalisedTurnsAndPushesWhileEIsHeld()
     {
         EnterLevel();
         Run("keys W D");
@@ -122,7 +122,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_KaoriPushesAndPullsABoxAlongOneAxis()
+    public void KaoriPushesAndPullsABoxAlongOneAxis()
     {
         EnterLevel();
         Assert.Contains("sound PushPullStart", Run("touch Kaori Hor", "keys E"));
@@ -140,7 +140,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_TheAmuletCrossesToTheSpectralDimensionAndBack()
+    public void TheAmuletCrossesToTheSpectralDimensionAndBack()
     {
         EnterLevel();
         var normal = Get<AudioSource>("AmbientNormal");
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_KeysOpenDoorsOnceAndSpin()
+    public void KeysOpenDoorsOnceAndSpin()
     {
         EnterLevel();
         float yaw = Yaw("Key2");
@@ -198,7 +198,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_FragmentsAreTakenAndThePhantomsAreCopiedToKaori()
+    public void FragmentsAreTakenAndThePhantomsAreCopiedToKaori()
     {
         EnterLevel();
         float yaw = Yaw("SoulFragment_1");
@@ -213,7 +213,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_KaorisKeyIsCopiedOntoThePhantom()
+    public void KaorisKeyIsCopiedOntoThePhantom()
     {
         EnterLevel();
         var phantom = Get<PlayerController>("Phantom");
@@ -224,7 +224,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_TheHudShowsFragmentsAndFollowsTheKey()
+    public void TheHudShowsFragmentsAndFollowsTheKey()
     {
         EnterLevel();
         Assert.DoesNotContain(new[] { "Fragment1Icon", "Fragment2Icon", "Fragment3Icon", "KeyIcon" }, Shown);
@@ -238,7 +238,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_HintsShowInTheirTriggerAndDimension()
+    public void HintsShowInTheirTriggerAndDimension()
     {
         EnterLevel();
         var hints = new HashSet<string>();
@@ -257,7 +257,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_EachLevelPlaysItsOwnTrack()
+    public void EachLevelPlaysItsOwnTrack()
     {
         EnterLevel();
         int before = 1;
@@ -277,7 +277,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_TheCameraClosesHalfTheGapEachFrame()
+    public void TheCameraClosesHalfTheGapEachFrame()
     {
         EnterLevel();
         Run("keys D");
